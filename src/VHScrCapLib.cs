@@ -156,6 +156,11 @@ namespace VHScrCapLib
         void FixProperties();
     }
 
+    [ComImport, Guid("B2BDC548-B536-4EC1-B077-62401CA381C6"), CoClass(typeof(VHScrCapClass))]
+    public interface VHScrCap : IVHScrCap, _IVHScrCapEvents_Event
+    {
+    }
+
     [ComImport(), Guid("8B441DC8-8572-4A13-B8F9-D82CA79AD5FE"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), TypeLibType(TypeLibTypeFlags.FNonExtensible)]
     public interface IVHScrCapCB
     {
@@ -177,12 +182,22 @@ namespace VHScrCapLib
         object get_object([In] uint n);
     }
 
+    [ComImport, Guid("5BA2A6FF-EB4D-4455-A5D3-93F22EBDD091"), CoClass(typeof(VHScrCapEnumClass))]
+    public interface VHScrCapEnum : IVHScrCapEnum
+    {
+    }
+
     [Guid("E17078C0-9414-4B91-A1FF-07DF97712B26"), ComImport, TypeLibType((short)(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable))]
     public interface IVHScrCapWndEnum
     {
         [DispId(3)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), SpecialName]
         long get_windowhandle([In] uint n);
+    }
+
+    [ComImport, Guid("E17078C0-9414-4B91-A1FF-07DF97712B26"), CoClass(typeof(VHScrCapWndEnumClass))]
+    public interface VHScrCapWndEnum : IVHScrCapWndEnum
+    {
     }
 
     /// <summary>
@@ -199,6 +214,7 @@ namespace VHScrCapLib
         public virtual extern void CheckEvent([In] uint dwTimeMS);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(5)]
         public virtual extern void FixProperties();
+        public virtual extern event _IVHScrCapEvents_VHScrCap_NotificationEventHandler VHScrCap_Notification;
     }
 
     [ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("25C51EB1-C8C4-4014-98CB-AE8422908238")]
@@ -228,6 +244,12 @@ namespace VHScrCapLib
     {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(1)]
         void VHScrCap_Notification([In, MarshalAs(UnmanagedType.BStr)] string param);
+    }
+
+    [ComEventInterface(typeof(_IVHScrCapEvents), typeof(_IVHScrCapEvents_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    public interface _IVHScrCapEvents_Event
+    {
+        event _IVHScrCapEvents_VHScrCap_NotificationEventHandler VHScrCap_Notification;
     }
 
 		/// <summary>

@@ -46,15 +46,10 @@ namespace VHScrCapLib
 			
 		{
 			System.Runtime.InteropServices.ComTypes.IConnectionPoint pLocalConnectionPoint=null;
-			System.Guid 
-				tmp_guid 
-				= new System.Guid ( new byte[] { (byte)0x2a,(byte)0x51,(byte)0x52
-				,(byte)0x4a,(byte)0x1b,(byte)0x64,(byte)0xce,(byte)0x4a
-				,(byte)0xb0,(byte)0x8,(byte)0x85,(byte)0x60,(byte)0x29
-				,(byte)0x51,(byte)0x57,(byte)0xcc } );
+			System.Guid eventsInterfaceId = typeof(_IVHScrCapEvents).GUID;
 			// A failure HRESULT, such as the container not offering this event interface, surfaces
 			// here as an exception from the first add.
-			m_ConnectionPointContainer.FindConnectionPoint( ref tmp_guid , out pLocalConnectionPoint );
+			m_ConnectionPointContainer.FindConnectionPoint( ref eventsInterfaceId , out pLocalConnectionPoint );
 			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pLocalConnectionPoint;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}

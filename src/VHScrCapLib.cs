@@ -45,12 +45,10 @@ namespace VHScrCapLib
 		private void Init()
 			
 		{
-			System.Runtime.InteropServices.ComTypes.IConnectionPoint pLocalConnectionPoint=null;
 			System.Guid eventsInterfaceId = typeof(_IVHScrCapEvents).GUID;
 			// A failure HRESULT, such as the container not offering this event interface, surfaces
 			// here as an exception from the first add.
-			m_ConnectionPointContainer.FindConnectionPoint( ref eventsInterfaceId , out pLocalConnectionPoint );
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pLocalConnectionPoint;
+			m_ConnectionPointContainer.FindConnectionPoint( ref eventsInterfaceId , out m_ConnectionPoint );
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
@@ -73,7 +71,7 @@ namespace VHScrCapLib
 				int cookie = 0;
 				// Every add gets its own sink and cookie, even for a delegate that is already
 				// registered, so that delegate is then called once per add.
-				m_ConnectionPoint.Advise((_IVHScrCapEvents_SinkHelper)helper,out cookie);
+				m_ConnectionPoint.Advise(helper,out cookie);
 				helper.m_dwCookie = cookie;
 				// The delegate is set only after Advise returns, so a notification that arrives
 				// before this line finds it null and is dropped.
@@ -139,7 +137,7 @@ namespace VHScrCapLib
 		}
 		
 	}
-    [ComImport(), Guid("B2BDC548-B536-4EC1-B077-62401CA381C6"), TypeLibType((short)(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable))]
+    [ComImport(), Guid("B2BDC548-B536-4EC1-B077-62401CA381C6"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
     public interface IVHScrCap
     {
         [DispId(1)]
@@ -163,7 +161,7 @@ namespace VHScrCapLib
         void VHScrCap_Notification([In, MarshalAs(UnmanagedType.BStr)] string param);
     }
 
-    [ComImport, TypeLibType((short)(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)), Guid("5BA2A6FF-EB4D-4455-A5D3-93F22EBDD091")]
+    [ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable), Guid("5BA2A6FF-EB4D-4455-A5D3-93F22EBDD091")]
     public interface IVHScrCapEnum
     {
         [DispId(3)]
@@ -182,7 +180,7 @@ namespace VHScrCapLib
     {
     }
 
-    [Guid("E17078C0-9414-4B91-A1FF-07DF97712B26"), ComImport, TypeLibType((short)(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable))]
+    [Guid("E17078C0-9414-4B91-A1FF-07DF97712B26"), ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
     public interface IVHScrCapWndEnum
     {
         [DispId(3)]

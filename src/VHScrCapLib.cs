@@ -26,8 +26,6 @@ namespace VHScrCapLib
 			// exception.
 			if(m_VHScrCap_NotificationDelegate!=null)
 				m_VHScrCap_NotificationDelegate(param);
-			else
-				return ;
 		}
 		internal _IVHScrCapEvents_SinkHelper()
 		{
